@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -31,6 +30,17 @@ namespace GalvaNex.Tests
             {
                 Assert.Contains("mainwindow.baml", pages.Cast<System.Collections.DictionaryEntry>().Select(e => (string)e.Key));
             }
+        }
+
+        [Fact]
+        public void ExeConfigGivesTheSettingsThatTheButtonsSearchFor()
+        {
+            var settings = XDocument.Load(Path.Combine(Output, "GalvaNex.exe.config"))
+                .Root.Element("appSettings").Elements("add")
+                .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
+
+            Assert.False(string.IsNullOrEmpty(settings["Softwares"]));
+            Assert.False(string.IsNullOrEmpty(settings["UsbDrivers"]));
         }
     }
 }
