@@ -26,6 +26,7 @@ namespace GalvaNex {
             Drawing.Bitmap _img = new Drawing.Bitmap(_assembly.GetManifestResourceStream("GalvaNex.pelraria-startup.bmp"));
             MemoryStream ms = new MemoryStream();
             _img.Save(ms, Drawing.Imaging.ImageFormat.Bmp);
+            _img.Dispose();
             System.Windows.Media.Imaging.BitmapImage bitimg = new System.Windows.Media.Imaging.BitmapImage();
             bitimg.BeginInit();
             // Save leaves the stream at its end, so it is rewound first; otherwise the BitmapImage
