@@ -76,9 +76,9 @@ namespace GalvaNex {
 
         private void Softwares_OnClick(object sender, RoutedEventArgs e)
         {
-            string sConfigTitle = ConfigurationManager.AppSettings["Softwares"];
+            string sSoftwareFile = ConfigurationManager.AppSettings["Softwares"];
             string SoftwaresPath = string.Empty;
-            string[] files = Directory.GetFiles(Directory.GetCurrentDirectory(), sConfigTitle, SearchOption.AllDirectories);
+            string[] files = Directory.GetFiles(Directory.GetCurrentDirectory(), sSoftwareFile, SearchOption.AllDirectories);
             int cnt = 0;
             foreach (var item in files)
             {
